@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using eadp1.Models;
+
+namespace eadp1.Controllers
+{
+    public class AccountController : Controller
+    {
+        IUserRepository o = null;
+
+        public AccountController(IUserRepository u) {
+            o = u;
+        }
+
+        Database1Entities1 db = new Database1Entities1();
+
+        // GET: Account
+        public ActionResult register()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult register(User user1) {
+
+
+            if (ModelState.IsValid)
+            {
+                o.save(user1);
+            }
+            return View(); 
+        }
+
+        public JsonResult checkName()
+        {
+            string uname = Request["name"];
+            var data = db.Users.Where(data1 => data1.name.Equals(uname));
+            User user = data.FirstOrDefault();
+
+            if (user != null)
+            {
+                return Json(true, JsonRequestBehavior.AllowGet);
+            }
+            else
+            {
+                return Json(false, JsonRequestBehavior.AllowGet);
+            }
+        }
+
+
+        public ActionResult login()
+        {
+            string n = Request["name"];
+            string p1 = Request["password"];
+            var result = db.Users.Where(p => p.name.Equals(n) && p.password.Equals(p1));
+            List<User> temp = result.Select(p => p).ToList();
+            foreach (User re in temp) {
+                if (re.email != null)
+                {
+                    ViewBag.x = true;
+                    return RedirectToAction("Index", "Home");
+                }
+                else {
+                    ViewBag.x = false;
+                    return RedirectToAction("login");
+                }
+            }
+
+            return View();
+        }
+
+        public ViewResult goHome()
+        {
+            return View();
+        }
+
+        public ViewResult saveResponse() {
+            return View();
+
+        }
+    }
+}

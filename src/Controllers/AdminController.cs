@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Web.Mvc;
+using eadp1.Models;
+
+namespace eadp1.Controllers
+{
+    public class AdminController : Controller
+    {
+        IAdminRepository o = null;
+
+        public AdminController(IAdminRepository u)
+        {
+            o = u;
+        }
+
+        Database1Entities1 db = new Database1Entities1();
+
+        public ActionResult Index()
+        {
+            return View(o.showAdminHome());
+        }
+        public ActionResult delete(int id = 0)
+        {
+            o.delete(id);
+            return RedirectToAction("Index");
+            
+        }
+
+        public ActionResult addProduct() {
+
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult addProduct(Product p)
+        {
+            HttpPostedFileBase File = Request.Files[0];
+
+            string fileName = Path.GetFileName(File.FileName);
+            string folder = Path.GetFullPath(Server.MapPath("/images/")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            string fullPath = Path.GetFullPath(Path.Combine(folder, fileName ?? string.Empty));
+            if (string.IsNullOrEmpty(fileName) || !string.Equals(Path.GetDirectoryName(fullPath), folder, StringComparison.OrdinalIgnoreCase))
+            {
+                return new HttpStatusCodeResult(400);
+            }
+
+            File.SaveAs(fullPath);
+            string filepath = "/images/" + fileName;
+
+            p.imgLink = filepath;
+            o.add(p);
+
+            return View();
+        }
+
+        public ActionResult edit(int id=0)
+        {
+            Product p = db.Products.Find(id);
+            return View(p);
+        }
+
+        [HttpPost]
+        public ActionResult edit(Product p)
+        {
+            o.editSave(p);
+
+            return RedirectToAction("Index");
+        }
+
+        public ActionResult men()
+        {
+            return View(o.showMen());
+        }
+
+        public ViewResult women()
+        {
+            return View(o.showWomen());
+        }
+
+    }
+}

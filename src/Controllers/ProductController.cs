@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using eadp1.Models;
+
+namespace eadp1.Controllers
+{
+    public class ProductController : Controller
+    {
+        IProductRepository o = null;
+
+        public ProductController(IProductRepository p1) {
+            o = p1;
+        }
+
+        Database1Entities1 db = new Database1Entities1();
+
+        public ActionResult men()
+        {          
+            return View(o.showMen()); 
+        }
+
+        public ViewResult women()
+        {
+            return View(o.showWomen());
+        }
+
+        public ActionResult showDetail(int id=0)
+        {
+            Product p = db.Products.Find(id);
+            return View(p);
+        }
+
+        public ViewResult products() {
+            return View(db.Products.ToList());
+        }
+
+        public ViewResult showCart()
+        {
+            return View();
+        }
+
+        public JsonResult searchedItems(string key)
+        {
+            var data = db.Products.Where(data1 => data1.brandName.Equals(key));
+
+            List<Product> dt = new List<Product>();
+
+            foreach (Product d in data)
+            {
+                dt.Add(d);
+            }
+
+            return Json(dt, JsonRequestBehavior.AllowGet);
+        }
+
+        public JsonResult searchedItems1(int a, int b)
+        {
+            List<Product> dt = new List<Product>();
+            List<Product> temp = dt;
+            if (a < b)
+            {
+                 temp = db.Products.Where(p=>p.price>a && p.price<b).Select(p => p).ToList();
+            }
+            else
+            {
+                temp = db.Products.Where(p => p.price > b && p.price < a).Select(p => p).ToList();
+            }
+                foreach (Product d in temp)
+                {
+                    dt.Add(d);
+                }
+
+            return Json(dt, JsonRequestBehavior.AllowGet);
+        }
+    }
+}

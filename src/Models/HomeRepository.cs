@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+
+namespace eadp1.Models
+{
+    public class HomeRepository : IHomeRepository
+    {
+        Database1Entities1 db = new Database1Entities1();
+
+        public List<Product> showHome()
+        {
+            var data = db.Products.Where(p => p.type == 3);
+            return data.Select(p => p).ToList(); ;
+        }
+    }
+}

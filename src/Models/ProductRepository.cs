@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Http;
+using System.Net.Http;
+
+namespace eadp1.Models
+{
+    public class ProductRepository : IProductRepository
+    {
+        Database1Entities1 db = new Database1Entities1();
+        
+        public List<Product> showMen(){
+            var data = db.Products.Where(p => p.type == 1);
+            return data.Select(p => p).ToList(); ;
+        }
+
+        public List<Product> showWomen()
+        {
+            var data = db.Products.Where(p => p.type == 2);
+            return data.Select(p => p).ToList(); ;
+        }
+
+        public Product showDetail(int id)
+        {
+            var data = db.Products.Where(p => p.Id==id );
+            List<Product> l = data.Select(p => p).ToList();
+            return l[0]; 
+        }
+     }
+}
