@@ -39,7 +39,7 @@ namespace eadp1.Models
         {
             using (var db = new Database1Entities1())
             {
-                db.Entry(p).State = System.Data.EntityState.Modified;
+                db.Entry(p).State = Microsoft.EntityFrameworkCore.EntityState.Modified;
                 db.SaveChanges();
             }
         }

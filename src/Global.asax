@@ -1,0 +1,1 @@
+<%@ Application Inherits="eadp1.MvcApplication" Language="C#" %>
