@@ -31,12 +31,17 @@ namespace eadp1.Tests
             Assert.False(await NameTaken(name));
         }
 
-        [Fact]
-        public async Task LoginWithRightPasswordGoesHome()
+        static async Task<HttpResponseMessage> RegisterAndLogin(string password)
         {
             string name = NewName();
             await Register(name, "a@b.c", "pw");
-            var response = await Post("Account/login", ("name", name), ("password", "pw"));
+            return await Post("Account/login", ("name", name), ("password", password));
+        }
+
+        [Fact]
+        public async Task LoginWithRightPasswordGoesHome()
+        {
+            var response = await RegisterAndLogin("pw");
             Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             Assert.Equal("/", response.Headers.Location!.OriginalString);
         }
@@ -44,9 +49,7 @@ namespace eadp1.Tests
         [Fact]
         public async Task LoginWithWrongPasswordShowsTheForm()
         {
-            string name = NewName();
-            await Register(name, "a@b.c", "pw");
-            var response = await Post("Account/login", ("name", name), ("password", "wrong"));
+            var response = await RegisterAndLogin("wrong");
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Contains("action=\"/Account/login\"", await response.Content.ReadAsStringAsync());
         }
