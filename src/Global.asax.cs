@@ -2,6 +2,7 @@ using System.Web;
 using System.Web.Http;
 using System.Web.Mvc;
 using System.Web.Routing;
+using eadp1.Models;
 
 namespace eadp1
 {
@@ -12,6 +13,10 @@ namespace eadp1
             GlobalConfiguration.Configure(WebApiConfig.Register);
             FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
             RouteConfig.RegisterRoutes(RouteTable.Routes);
+            using (var db = new Database1Entities1())
+            {
+                db.Database.EnsureCreated();
+            }
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Net;
 using static eadp1.Tests.Site;
 
 namespace eadp1.Tests

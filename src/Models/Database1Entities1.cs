@@ -5,11 +5,6 @@ namespace eadp1.Models
 {
     public class Database1Entities1 : DbContext
     {
-        public Database1Entities1()
-        {
-            Database.EnsureCreated();
-        }
-
         public DbSet<User> Users { get; set; }
         public DbSet<Product> Products { get; set; }
 
