@@ -12,8 +12,13 @@ namespace Ninject
 
     public interface IBindingToSyntax<T>
     {
-        void To<TImplementation>() where TImplementation : T;
+        IBindingInSyntax To<TImplementation>() where TImplementation : T;
         void ToMethod(Func<IContext, T> method);
+    }
+
+    public interface IBindingInSyntax
+    {
+        void InRequestScope();
     }
 
     public interface IKernel : IDisposable
@@ -34,19 +39,38 @@ namespace Ninject
 
         // as in Ninject, a concrete type that nothing binds is built with what its constructor asks for
         public object TryGet(Type service) =>
-            Provider.GetService(service) ?? (service.IsAbstract ? null : ActivatorUtilities.CreateInstance(Provider, service));
+            RequestProvider.GetService(service) ?? (service.IsAbstract ? null : ActivatorUtilities.CreateInstance(RequestProvider, service));
+
+        // the current request's scope, which OnePerRequestHttpModule ends
+        IServiceProvider RequestProvider
+        {
+            get
+            {
+                var items = HttpContext.Current.Items;
+                var scope = (IServiceScope)(items[typeof(IServiceScope)] ?? (items[typeof(IServiceScope)] = Provider.CreateScope()));
+                return scope.ServiceProvider;
+            }
+        }
 
         public IEnumerable<object> GetAll(Type service) => Provider.GetServices(service);
 
         public void Dispose() => provider?.Dispose();
 
-        class Binding<T> : IBindingToSyntax<T>
+        class Binding<T> : IBindingToSyntax<T>, IBindingInSyntax
         {
             readonly ServiceCollection services;
 
             public Binding(ServiceCollection services) { this.services = services; }
 
-            public void To<TImplementation>() where TImplementation : T => services.AddTransient(typeof(T), typeof(TImplementation));
+            public IBindingInSyntax To<TImplementation>() where TImplementation : T
+            {
+                services.AddTransient(typeof(T), typeof(TImplementation));
+                return this;
+            }
+
+            // one object a request, disposed when the request ends
+            public void InRequestScope() =>
+                services[services.Count - 1] = ServiceDescriptor.Scoped(typeof(T), services[services.Count - 1].ImplementationType);
 
             public void ToMethod(Func<IContext, T> method) => services.AddTransient(typeof(T), sp => method(null));
         }
@@ -92,14 +116,16 @@ namespace Ninject.Web.Common
         }
     }
 
-    // In Ninject these end request-scoped objects and inject into the HttpApplication;
-    // no binding here is request-scoped and nothing is injected into the application, so they have nothing to do.
+    // Ends the request's scope when the request ends, disposing the objects bound InRequestScope.
     public sealed class OnePerRequestHttpModule : IHttpModule
     {
-        public void Init(HttpApplication context) { }
+        public void Init(HttpApplication context) =>
+            context.EndRequest += (sender, e) => (context.Context.Items[typeof(IServiceScope)] as IDisposable)?.Dispose();
+
         public void Dispose() { }
     }
 
+    // In Ninject this injects into the HttpApplication; nothing is injected into the application here, so it has nothing to do.
     public sealed class HttpApplicationInitializationHttpModule : IHttpModule
     {
         public void Init(HttpApplication context) { }

@@ -53,5 +53,13 @@ namespace eadp1.Tests
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Contains("action=\"/Account/login\"", await response.Content.ReadAsStringAsync());
         }
+
+        [Fact]
+        public async Task LoginTakesNoPasswordFromTheQueryString()
+        {
+            string name = NewName();
+            await Register(name, "a@b.c", "pw");
+            Assert.Equal(HttpStatusCode.OK, (await Http.GetAsync($"Account/login?name={name}&password=pw")).StatusCode);
+        }
     }
 }

@@ -15,11 +15,27 @@ namespace eadp1.Tests
         }
 
         [Fact]
-        public async Task AddWithoutFileNameAnswers400AndSavesNothing()
+        public async Task AddWithoutAnImageFileNameAnswers400AndSavesNothing()
         {
-            string brand = NewName();
-            Assert.Equal(HttpStatusCode.BadRequest, (await AddProduct(brand, 10, 1, "")).StatusCode);
-            Assert.Empty(await Json("Product/searchedItems?key=" + brand));
+            foreach (string fileName in new[] { "", "page.aspx" })
+            {
+                string brand = NewName();
+                Assert.Equal(HttpStatusCode.BadRequest, (await AddProduct(brand, 10, 1, fileName)).StatusCode);
+                Assert.Empty(await Json("Product/searchedItems?key=" + brand));
+            }
+        }
+
+        [Fact]
+        public async Task AnonymousVisitorsAreSentToLogin()
+        {
+            string brand = await NewProduct(10, 1);
+            var anonymous = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = Http.BaseAddress };
+            foreach (var response in new[] { await anonymous.GetAsync("Admin"), await anonymous.PostAsync("Admin/delete/" + (await Find(brand)).GetProperty("Id").GetInt32(), null) })
+            {
+                Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+                Assert.Contains("/Account/login", response.Headers.Location!.OriginalString);
+            }
+            await Find(brand);
         }
 
         [Fact]
@@ -44,7 +60,8 @@ namespace eadp1.Tests
             string brand = await NewProduct(10, 1);
             string delete = "Admin/delete/" + (await Find(brand)).GetProperty("Id").GetInt32();
             Assert.Contains(delete, await Page("Admin"));
-            Assert.Equal(HttpStatusCode.Redirect, (await Http.GetAsync(delete)).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, (await Http.GetAsync(delete)).StatusCode);
+            Assert.Equal(HttpStatusCode.Redirect, (await Post(delete)).StatusCode);
             Assert.DoesNotContain(delete, await Page("Admin"));
             Assert.Empty(await Json("Product/searchedItems?key=" + brand));
         }

@@ -13,6 +13,14 @@ namespace eadp1.Tests
             BaseAddress = new Uri($"http://127.0.0.1:{Environment.GetEnvironmentVariable("PORT") ?? "8080"}/")
         };
 
+        // logs Http in as a new user, whom the admin pages ask for
+        static Site()
+        {
+            string name = NewName();
+            Post("Account/register", ("name", name), ("email", "a@b.c"), ("password", "pw")).Wait();
+            Post("Account/login", ("name", name), ("password", "pw")).Wait();
+        }
+
         public static async Task<string> Page(string url)
         {
             var response = await Http.GetAsync(url);

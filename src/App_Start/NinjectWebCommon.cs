@@ -57,8 +57,8 @@ namespace eadp1.App_Start
         private static void RegisterServices(IKernel kernel)
         {
             kernel.Bind<IUserRepository>().To<UserRepository>();
-            kernel.Bind<IProductRepository>().To<ProductRepository>();
-            kernel.Bind<IHomeRepository>().To<HomeRepository>();
+            kernel.Bind<IProductRepository>().To<ProductRepository>().InRequestScope();
+            kernel.Bind<IHomeRepository>().To<HomeRepository>().InRequestScope();
             kernel.Bind<IAdminRepository>().To<AdminRepository>();          
         }       
     }

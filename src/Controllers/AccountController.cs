@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
+using System.Web.Security;
 using eadp1.Models;
 
 namespace eadp1.Controllers
@@ -53,18 +55,19 @@ namespace eadp1.Controllers
 
         public ActionResult login()
         {
-            string n = Request["name"];
-            string p1 = Request["password"];
-            var result = db.Users.Where(p => p.name.Equals(n) && p.password.Equals(p1));
+            string n = Request.Form["name"];
+            string p1 = Request.Form["password"];
+            var result = db.Users.Where(p => p.name.Equals(n)).ToList().Where(p => Crypto.VerifyHashedPassword(p.password, p1));
             List<User> temp = result.Select(p => p).ToList();
             foreach (User re in temp) {
                 if (re.email != null)
                 {
-                    ViewBag.x = true;
+                    TempData["x"] = true;
+                    FormsAuthentication.SetAuthCookie(re.name, false);
                     return RedirectToAction("Index", "Home");
                 }
                 else {
-                    ViewBag.x = false;
+                    TempData["x"] = false;
                     return RedirectToAction("login");
                 }
             }
@@ -80,6 +83,12 @@ namespace eadp1.Controllers
         public ViewResult saveResponse() {
             return View();
 
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
         }
     }
 }

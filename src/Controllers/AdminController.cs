@@ -1,11 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using eadp1.Models;
 
 namespace eadp1.Controllers
 {
+    [Authorize]
     public class AdminController : Controller
     {
         IAdminRepository o = null;
@@ -21,6 +23,7 @@ namespace eadp1.Controllers
         {
             return View(o.showAdminHome());
         }
+        [HttpPost]
         public ActionResult delete(int id = 0)
         {
             o.delete(id);
@@ -41,7 +44,7 @@ namespace eadp1.Controllers
             string fileName = Path.GetFileName(File.FileName);
             string folder = Path.GetFullPath(Server.MapPath("/images/")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
             string fullPath = Path.GetFullPath(Path.Combine(folder, fileName ?? string.Empty));
-            if (string.IsNullOrEmpty(fileName) || !string.Equals(Path.GetDirectoryName(fullPath), folder, StringComparison.OrdinalIgnoreCase))
+            if (string.IsNullOrEmpty(fileName) || !new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(Path.GetExtension(fileName).ToLowerInvariant()) || !string.Equals(Path.GetDirectoryName(fullPath), folder, StringComparison.OrdinalIgnoreCase))
             {
                 return new HttpStatusCodeResult(400);
             }
@@ -77,6 +80,12 @@ namespace eadp1.Controllers
         public ViewResult women()
         {
             return View(o.showWomen());
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
         }
 
     }

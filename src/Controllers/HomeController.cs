@@ -30,5 +30,11 @@ namespace eadp1.Controllers
         {
             return View();
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

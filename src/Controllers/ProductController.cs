@@ -75,5 +75,11 @@ namespace eadp1.Controllers
 
             return Json(dt, JsonRequestBehavior.AllowGet);
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            db.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }

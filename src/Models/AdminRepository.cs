@@ -11,7 +11,7 @@ namespace eadp1.Models
             using (var db = new Database1Entities1())
             {
                 var data = db.Products.Find(id);
-                db.Products.Remove(data);
+                if (data != null) db.Products.Remove(data);
                 db.SaveChanges();
 
             }

@@ -1,10 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 
 namespace eadp1.Models
 {
-    public class HomeRepository : IHomeRepository
+    public class HomeRepository : IHomeRepository, IDisposable
     {
         Database1Entities1 db = new Database1Entities1();
 
@@ -12,6 +13,11 @@ namespace eadp1.Models
         {
             var data = db.Products.Where(p => p.type == 3);
             return data.Select(p => p).ToList(); ;
+        }
+
+        public void Dispose()
+        {
+            db.Dispose();
         }
     }
 }

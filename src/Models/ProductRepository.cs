@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -6,7 +7,7 @@ using System.Net.Http;
 
 namespace eadp1.Models
 {
-    public class ProductRepository : IProductRepository
+    public class ProductRepository : IProductRepository, IDisposable
     {
         Database1Entities1 db = new Database1Entities1();
         
@@ -26,6 +27,11 @@ namespace eadp1.Models
             var data = db.Products.Where(p => p.Id==id );
             List<Product> l = data.Select(p => p).ToList();
             return l[0]; 
+        }
+
+        public void Dispose()
+        {
+            db.Dispose();
         }
      }
 }

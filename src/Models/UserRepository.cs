@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Web;
+using System.Web.Helpers;
 
 namespace eadp1.Models
 {
@@ -9,6 +10,7 @@ namespace eadp1.Models
         {
             using (var db = new Database1Entities1())
             {
+                user1.password = Crypto.HashPassword(user1.password);
                 db.Users.Add(user1);
                 db.SaveChanges();
             }
