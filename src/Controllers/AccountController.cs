@@ -11,10 +11,10 @@ namespace eadp1.Controllers
 {
     public class AccountController : Controller
     {
-        IUserRepository o = null;
+        IUserRepository repository = null;
 
-        public AccountController(IUserRepository u) {
-            o = u;
+        public AccountController(IUserRepository repository) {
+            this.repository = repository;
         }
 
         Database1Entities1 db = new Database1Entities1();
@@ -31,7 +31,7 @@ namespace eadp1.Controllers
 
             if (ModelState.IsValid)
             {
-                o.save(user1);
+                repository.save(user1);
             }
             return View(); 
         }

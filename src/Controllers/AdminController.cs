@@ -10,23 +10,23 @@ namespace eadp1.Controllers
     [Authorize]
     public class AdminController : Controller
     {
-        IAdminRepository o = null;
+        IAdminRepository repository = null;
 
-        public AdminController(IAdminRepository u)
+        public AdminController(IAdminRepository repository)
         {
-            o = u;
+            this.repository = repository;
         }
 
         Database1Entities1 db = new Database1Entities1();
 
         public ActionResult Index()
         {
-            return View(o.showAdminHome());
+            return View(repository.showAdminHome());
         }
         [HttpPost]
         public ActionResult delete(int id = 0)
         {
-            o.delete(id);
+            repository.delete(id);
             return RedirectToAction("Index");
             
         }
@@ -53,7 +53,7 @@ namespace eadp1.Controllers
             string filepath = "/images/" + fileName;
 
             p.imgLink = filepath;
-            o.add(p);
+            repository.add(p);
 
             return View();
         }
@@ -67,19 +67,19 @@ namespace eadp1.Controllers
         [HttpPost]
         public ActionResult edit(Product p)
         {
-            o.editSave(p);
+            repository.editSave(p);
 
             return RedirectToAction("Index");
         }
 
         public ActionResult men()
         {
-            return View(o.showMen());
+            return View(repository.showMen());
         }
 
         public ViewResult women()
         {
-            return View(o.showWomen());
+            return View(repository.showWomen());
         }
 
         protected override void Dispose(bool disposing)

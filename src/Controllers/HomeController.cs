@@ -7,18 +7,18 @@ namespace eadp1.Controllers
 {
     public class HomeController : Controller
     {
-        IHomeRepository o = null;
+        IHomeRepository repository = null;
 
-        public HomeController(IHomeRepository u)
+        public HomeController(IHomeRepository repository)
         {
-            o = u;
+            this.repository = repository;
         }
 
         Database1Entities1 db = new Database1Entities1();
 
         public ActionResult Index()
         {
-            return View(o.showHome());
+            return View(repository.showHome());
         }
 
         public ViewResult about()

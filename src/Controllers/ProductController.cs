@@ -9,22 +9,22 @@ namespace eadp1.Controllers
 {
     public class ProductController : Controller
     {
-        IProductRepository o = null;
+        IProductRepository repository = null;
 
-        public ProductController(IProductRepository p1) {
-            o = p1;
+        public ProductController(IProductRepository repository) {
+            this.repository = repository;
         }
 
         Database1Entities1 db = new Database1Entities1();
 
         public ActionResult men()
         {          
-            return View(o.showMen()); 
+            return View(repository.showMen()); 
         }
 
         public ViewResult women()
         {
-            return View(o.showWomen());
+            return View(repository.showWomen());
         }
 
         public ActionResult showDetail(int id=0)
