@@ -55,19 +55,18 @@ namespace eadp1.Controllers
 
         public ActionResult login()
         {
-            string n = Request.Form["name"];
-            string p1 = Request.Form["password"];
-            var result = db.Users.Where(p => p.name.Equals(n)).ToList().Where(p => Crypto.VerifyHashedPassword(p.password, p1));
-            List<User> temp = result.Select(p => p).ToList();
-            foreach (User re in temp) {
-                if (re.email != null)
+            string name = Request.Form["name"];
+            string password = Request.Form["password"];
+            var result = db.Users.Where(p => p.name.Equals(name)).ToList().Where(p => Crypto.VerifyHashedPassword(p.password, password));
+            foreach (User user in result) {
+                if (user.email != null)
                 {
-                    TempData["x"] = true;
-                    FormsAuthentication.SetAuthCookie(re.name, false);
+                    TempData["loggedIn"] = true;
+                    FormsAuthentication.SetAuthCookie(user.name, false);
                     return RedirectToAction("Index", "Home");
                 }
                 else {
-                    TempData["x"] = false;
+                    TempData["loggedIn"] = false;
                     return RedirectToAction("login");
                 }
             }
