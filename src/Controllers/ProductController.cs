@@ -62,11 +62,11 @@ namespace eadp1.Controllers
             List<Product> temp = dt;
             if (a < b)
             {
-                 temp = db.Products.Where(p=>p.price>a && p.price<b).Select(p => p).ToList();
+                 temp = db.Products.Where(p=>p.price>a && p.price<b).ToList();
             }
             else
             {
-                temp = db.Products.Where(p => p.price > b && p.price < a).Select(p => p).ToList();
+                temp = db.Products.Where(p => p.price > b && p.price < a).ToList();
             }
                 foreach (Product d in temp)
                 {

@@ -50,7 +50,7 @@ namespace eadp1.Models
             using (var db = new Database1Entities1())
             {
                 var data = db.Products.Where(p => p.type == 1);
-                p1 = data.Select(p => p).ToList(); ;
+                p1 = data.ToList();
             }
             return p1;
         }
@@ -61,7 +61,7 @@ namespace eadp1.Models
             using (var db = new Database1Entities1())
             {
                 var data = db.Products.Where(p => p.type == 2);
-                p1 = data.Select(p => p).ToList(); ;
+                p1 = data.ToList();
             }
             return p1;
         }

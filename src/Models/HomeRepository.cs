@@ -12,7 +12,7 @@ namespace eadp1.Models
         public List<Product> showHome()
         {
             var data = db.Products.Where(p => p.type == 3);
-            return data.Select(p => p).ToList(); ;
+            return data.ToList();
         }
 
         public void Dispose()

@@ -13,19 +13,19 @@ namespace eadp1.Models
         
         public List<Product> showMen(){
             var data = db.Products.Where(p => p.type == 1);
-            return data.Select(p => p).ToList(); ;
+            return data.ToList();
         }
 
         public List<Product> showWomen()
         {
             var data = db.Products.Where(p => p.type == 2);
-            return data.Select(p => p).ToList(); ;
+            return data.ToList();
         }
 
         public Product showDetail(int id)
         {
             var data = db.Products.Where(p => p.Id==id );
-            List<Product> l = data.Select(p => p).ToList();
+            List<Product> l = data.ToList();
             return l[0]; 
         }
 
