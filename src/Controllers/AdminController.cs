@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Web;
 using System.Web.Mvc;
 using eadp1.Models;
@@ -46,7 +47,7 @@ namespace eadp1.Controllers
             string fullPath = Path.GetFullPath(Path.Combine(folder, fileName ?? string.Empty));
             if (string.IsNullOrEmpty(fileName) || !new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(Path.GetExtension(fileName).ToLowerInvariant()) || !string.Equals(Path.GetDirectoryName(fullPath), folder, StringComparison.OrdinalIgnoreCase))
             {
-                return new HttpStatusCodeResult(400);
+                return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
             }
 
             File.SaveAs(fullPath);
