@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace eadp1.Models
 {
-    [MetadataType(typeof(Product))]   
+    [MetadataType(typeof(MetadataProduct))]   
     public class Product
     {
         public int Id { get; set; }

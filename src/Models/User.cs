@@ -3,7 +3,7 @@ using System.Web;
 
 namespace eadp1.Models
 {
-    [MetadataType(typeof(User))]
+    [MetadataType(typeof(MetadataUser))]
     public class User
     {
         public int Id { get; set; }
