@@ -40,9 +40,9 @@ namespace eadp1.Controllers
         [HttpPost]
         public ActionResult addProduct(Product p)
         {
-            HttpPostedFileBase File = Request.Files[0];
+            HttpPostedFileBase file = Request.Files[0];
 
-            string fileName = Path.GetFileName(File.FileName);
+            string fileName = Path.GetFileName(file.FileName);
             string folder = Path.GetFullPath(Server.MapPath("/images/")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
             string fullPath = Path.GetFullPath(Path.Combine(folder, fileName ?? string.Empty));
             if (string.IsNullOrEmpty(fileName) || !new[] { ".jpg", ".jpeg", ".png", ".gif" }.Contains(Path.GetExtension(fileName).ToLowerInvariant()) || !string.Equals(Path.GetDirectoryName(fullPath), folder, StringComparison.OrdinalIgnoreCase))
@@ -50,7 +50,7 @@ namespace eadp1.Controllers
                 return new HttpStatusCodeResult(HttpStatusCode.BadRequest);
             }
 
-            File.SaveAs(fullPath);
+            file.SaveAs(fullPath);
             string filepath = "/images/" + fileName;
 
             p.imgLink = filepath;
